@@ -6,7 +6,6 @@ using VideoCompressor.ViewModel;
 using System.Windows.Forms;
 using System.IO;
 using System.Windows;
-using VideoCompressor.PowerShellRunner;
 
 namespace VideoCompressor.Handler
 {

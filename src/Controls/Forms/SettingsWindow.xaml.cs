@@ -1,5 +1,4 @@
 using AbGui;
-using AbWpfRegistration;
 using System;
 using System.Windows;
 using System.IO;
