@@ -27,7 +27,7 @@ namespace VideoCompressor.Controls.Forms
         private readonly string BuyLink_de = "http://shop-de.example/index?add=1058,15";
         private readonly string BuyLink_en = "https://shop.example/index.php?add=1059,1015";
 
-        private bool IsExpired = false;
+        internal bool IsExpired = false;
 
         #endregion
 

@@ -1,0 +1,41 @@
+using System.Windows;
+using VideoCompressor.Controls.Forms;
+using VideoCompressor.Utils;
+
+namespace VideoCompressor
+{
+    /// <summary>
+    /// The start: splash, main window, then the trial check at every start.
+    /// </summary>
+    public partial class App : Application
+    {
+        private void OnStartup(object sender, StartupEventArgs e)
+        {
+            SplashWindow.ShowPreloader();
+#if DEBUG
+            Language.Instance.WriteLanguageFiles(true);
+#endif
+            // The splash was created first, so the main window is made the main window here.
+            MainWindow = new MainWindow();
+            MainWindow.Show();
+            SplashWindow.CloseForm();
+
+            // An expired trial ends the program however its window was closed.
+            var testversionWindow = new TestversionWindow();
+            testversionWindow.ShowDialog();
+            if (testversionWindow.IsExpired)
+                Shutdown();
+        }
+
+        /// <summary>
+        /// Calls the program's API. VideoCompressorApiCall ignores update notices, so the user is
+        /// told that no update was found unless the check is silent.
+        /// </summary>
+        public static void CheckForUpdates(bool silent)
+        {
+            new VideoCompressorApiCall().Call(C.S.ApiUrl);
+            if (!silent)
+                MessageBox.Show(Language.Instance.NoUpdateFound);
+        }
+    }
+}
