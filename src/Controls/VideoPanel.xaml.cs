@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using AbFlexTrans;
 using VideoCompressor.ViewModel;
 using VideoCompressor.Utils;
-using VideoCompressor.PowerShellRunner;
 
 namespace VideoCompressor.Controls
 {
@@ -41,6 +40,7 @@ namespace VideoCompressor.Controls
             CompressorSlider = CompressionSlider;
             LoaderBar = Loader;
             ProgressViewBar = ProgressView;
+            CancelCompressionButton = CancelBtn;
             CompressionSlideBar = CompressionSlider;
         }
 
