@@ -15,7 +15,7 @@ namespace VideoCompressor.Tests
         private static readonly string LogFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obrotia", G.S.AppName, "log.txt");
 
         [Fact]
-        public void CallPostsTheKeyReplacesItAndIgnoresUpdateNotices()
+        public async Task CallPostsTheKeyReplacesItAndIgnoresUpdateNotices()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -31,7 +31,8 @@ namespace VideoCompressor.Tests
                 {
                     var context = listener.GetContext();
                     posted = new StreamReader(context.Request.InputStream).ReadToEnd();
-                    byte[] answer = Encoding.UTF8.GetBytes("<answer><ChangeApiKeyTo>new-key</ChangeApiKeyTo>"
+                    // A blank key is skipped, so only one key is replaced.
+                    byte[] answer = Encoding.UTF8.GetBytes("<answer><ChangeApiKeyTo>new-key</ChangeApiKeyTo><ChangeApiKeyTo> </ChangeApiKeyTo>"
                         + "<UpdateAvailableAt>http://127.0.0.1/update-7</UpdateAvailableAt></answer>");
                     context.Response.OutputStream.Write(answer, 0, answer.Length);
                     context.Response.Close();
@@ -39,14 +40,14 @@ namespace VideoCompressor.Tests
                 long logStart = File.Exists(LogFile) ? new FileInfo(LogFile).Length : 0;
 
                 Assert.True(new VideoCompressorApiCall().Call(url));
-                server.Wait();
+                await server;
 
                 var form = posted.Split('&').Select(pair => pair.Split('='))
                     .ToDictionary(pair => pair[0], pair => WebUtility.UrlDecode(pair[1]));
                 Assert.Equal(G.S.ApplicationTitle, form["strangeKey"]);
                 Assert.Equal(G.S.AppName, form["appName"]);
                 string log = File.ReadAllText(LogFile).Substring((int)logStart);
-                Assert.Contains("Replacing key", log);
+                Assert.Single(log.Split('\n'), line => line.Contains("Replacing key"));
                 Assert.DoesNotContain("update-7", log);
             }
         }
