@@ -99,7 +99,7 @@ namespace AbSettings
             {
                 if (_language == null)
                 {
-                    string chosen = Sk.GetEntry("Language") ?? "en";
+                    string chosen = Sk.GetEntry("Language");
                     _language = GetLanguages().FirstOrDefault(l => l.LanguageCultureName == chosen)
                         ?? GetLanguages().FirstOrDefault(l => l.LanguageCultureName == "en");
                 }

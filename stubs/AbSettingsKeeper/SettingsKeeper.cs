@@ -49,23 +49,17 @@ namespace AbSettingsKeeper
         /// </summary>
         public string GetEntry(string key)
         {
-            lock (_entries)
-            {
-                string value;
-                return _entries.TryGetValue(key, out value) ? value : null;
-            }
+            string value;
+            return _entries.TryGetValue(key, out value) ? value : null;
         }
 
         public void SetEntry(string key, string value)
         {
-            lock (_entries)
-            {
-                _entries[key] = value;
-                var lines = new List<string>();
-                foreach (var entry in _entries)
-                    lines.Add(entry.Key + "=" + entry.Value);
-                File.WriteAllLines(_file, lines);
-            }
+            _entries[key] = value;
+            var lines = new List<string>();
+            foreach (var entry in _entries)
+                lines.Add(entry.Key + "=" + entry.Value);
+            File.WriteAllLines(_file, lines);
         }
     }
 }
