@@ -1,6 +1,5 @@
 // Stand-in for the maker's AbGui library (not available), written from what VideoCompressor calls.
 using System;
-using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
