@@ -133,6 +133,15 @@ namespace VideoCompressor
             if (activVideoPanel != null)
             {
                 var currVm = (VideopanelViewmodel) activVideoPanel.DataContext;
+                // ffmpeg.exe is expected next to the executing assembly. Without it no metadata
+                // could be read when the video was added, so the user is told before any is used.
+                var pFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                string pathToProcess = pFolder + "\\ffmpeg.exe";
+                if (!File.Exists(pathToProcess))
+                {
+                    MessageBox.Show(Language.Instance.ProcessNotFound, Language.Instance.ProcessNotFoundHint);
+                    return;
+                }
                 var videoMetadata = currVm.VideoMetadata;
                 string originFilepath = null;
                 string sizeOfVideo;
@@ -285,9 +294,6 @@ namespace VideoCompressor
 
                 //Seizing ffmpeg has to be called as a process in windows cmd
                 Ffmpeg = new Process();
-                // ffmpeg.exe is expected next to the executing assembly.
-                var pFolder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                string pathToProcess = pFolder + "\\ffmpeg.exe";
                 var processStartInfo = new ProcessStartInfo(pathToProcess,
                     commandLineArguments)
                 {
@@ -304,25 +310,19 @@ namespace VideoCompressor
                 Ffmpeg.StartInfo = processStartInfo;
                 // Reset per run, so the log holds only this run's stderr.
                 ErrorOutput = new List<string>();
-                if (File.Exists(pathToProcess))
+                try
                 {
-                    try
-                    {
-                        Bgw.RunWorkerAsync();
-                        if (activVideoPanel.ProgressView.Value > 0)
-                            activVideoPanel.ProgressView.Value = 0;
-                        activVideoPanel.ProgressView.Visibility = Visibility.Visible;
-                        activVideoPanel.CompressionSlider.IsEnabled = false;
-                        C.IsCompressing = true;
-                    }
-                    catch (Exception)
-                    {
-                        AbSettings.G.log(string.Concat(pathToProcess, " was either not found or ", activVideoPanel.ProgressView.Value, " makes trouble. At: ", DateTime.Now));
-                    }
+                    Bgw.RunWorkerAsync();
+                    if (activVideoPanel.ProgressView.Value > 0)
+                        activVideoPanel.ProgressView.Value = 0;
+                    activVideoPanel.ProgressView.Visibility = Visibility.Visible;
+                    VideoPanel.CancelCompressionButton.Visibility = Visibility.Visible;
+                    activVideoPanel.CompressionSlider.IsEnabled = false;
+                    C.IsCompressing = true;
                 }
-                else
+                catch (Exception)
                 {
-                    MessageBox.Show(Language.Instance.ProcessNotFound, Language.Instance.ProcessNotFoundHint);
+                    AbSettings.G.log(string.Concat(pathToProcess, " was either not found or ", activVideoPanel.ProgressView.Value, " makes trouble. At: ", DateTime.Now));
                 }
             }
         }

@@ -813,10 +813,10 @@ namespace VideoCompressor.ViewModel
 
         private string TrimString(string inputStr)
         {
-            // Strips the listed punctuation from both ends only, so "-(aac)," becomes "aac".
-            // Spaces are not in the list and stay in place.
-            string trimedString = inputStr.TrimEnd(new[] { ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
-            trimedString = trimedString.TrimStart(new[] { ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
+            // Strips the listed punctuation and spaces from both ends only, so "-(aac)," becomes
+            // "aac" and " 44100 " becomes "44100".
+            string trimedString = inputStr.TrimEnd(new[] { ' ', ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
+            trimedString = trimedString.TrimStart(new[] { ' ', ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
             return trimedString;
         }
 
