@@ -130,16 +130,16 @@ namespace VideoCompressor.Controls.Forms
             TimeSpan DateDifference = UtcDateTimeNow.Subtract(UtcDateTimeFirstInstall);
 
 
-            // The trial expires only after day 30; on day 30 itself the second branch shows 0 but
-            // keeps the trial active.
-            if (DateDifference.Days > 30)
+            // The trial expires after day 30, and also when the first start lies a day or more
+            // ahead of the clock; on day 30 itself the second branch shows 0 but keeps the trial
+            // active.
+            if (DateDifference.Days > 30 || DateDifference.Days < 0)
             {
                 ActualResttime.Text = " 0";
                 ActualVersionHint.Text = VideoCompressor.Utils.Language.Instance.VersionExpiredHint;
                 IsExpired = true;
             }
-            // If the install time is later than now, the difference is negative and neither branch
-            // runs, so Resttime keeps its XAML text and IsExpired stays false.
+            // A first start less than a day ahead of the clock counts as day 0.
             if (DateDifference.Days >= 0 && DateDifference.Days <= 30)
             {
                 ActualResttime.Text = (30 - DateDifference.Days).ToString(CultureInfo.InvariantCulture);

@@ -108,7 +108,7 @@ namespace VideoCompressor.Controls.Forms
 
             if (isYes == MessageBoxResult.Yes)
             {
-                FileInfo fileInfo = new FileInfo(Player.Source.AbsolutePath);
+                FileInfo fileInfo = new FileInfo(Player.Source.LocalPath);
                 string NameWithExtension = fileInfo.Name;
                 string Path = fileInfo.FullName;
                 try
