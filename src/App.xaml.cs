@@ -28,13 +28,13 @@ namespace VideoCompressor
         }
 
         /// <summary>
-        /// Calls the program's API. VideoCompressorApiCall ignores update notices, so the user is
-        /// told that no update was found unless the check is silent.
+        /// Calls the program's API. VideoCompressorApiCall ignores update notices, so after an
+        /// answered call the user is told that no update was found unless the check is silent. A
+        /// failed call is logged by the call itself.
         /// </summary>
         public static void CheckForUpdates(bool silent)
         {
-            new VideoCompressorApiCall().Call(C.S.ApiUrl);
-            if (!silent)
+            if (new VideoCompressorApiCall().Call(C.S.ApiUrl) && !silent)
                 MessageBox.Show(Language.Instance.NoUpdateFound);
         }
     }
