@@ -25,8 +25,8 @@ namespace ApiServer
                 Console.WriteLine("Call to " + context.Request.Url);
                 foreach (string pair in form.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    string[] field = pair.Split(new[] { '=' }, 2);
-                    Console.WriteLine("  " + WebUtility.UrlDecode(field[0]) + " = " + (field.Length > 1 ? WebUtility.UrlDecode(field[1]) : ""));
+                    string[] field = pair.Split('=');
+                    Console.WriteLine("  " + WebUtility.UrlDecode(field[0]) + " = " + WebUtility.UrlDecode(field[1]));
                 }
                 byte[] answer = Encoding.UTF8.GetBytes("<answer />");
                 context.Response.ContentType = "text/xml";
