@@ -41,8 +41,8 @@ namespace VideoCompressor
         private float _videoLength;
         private float _reachedTime;
         /// <summary>
-        /// The completion handlers treat -1 as failure. Any other value sends them on to check the
-        /// output file.
+        /// ffmpeg's exit code: 0 sends the completion handlers on to check the output file. The
+        /// compression handler only logs -1, which a killed (cancelled) ffmpeg gives.
         /// </summary>
         private int _exitCode;
         private string _pathToPlay;      
@@ -333,7 +333,7 @@ namespace VideoCompressor
 
                 // Metadata bitrates are taken as kbit/s, since "k" is appended. Example: 1000 at
                 // degree 50 gives " -b:v 500k ". If ReduceParameter throws, the catch below passes
-                // the raw values unreduced.
+                // a raw value unreduced where it is a plain number.
                 try
                 {
                     if (!string.IsNullOrWhiteSpace(vidBit) && !string.IsNullOrEmpty(vidBit))
@@ -358,8 +358,12 @@ namespace VideoCompressor
                 }
                 catch
                 {
-                    vidBit = " -b:v " + vidBit + "k ";
-                    audioBit = " -b:a " + audioBit + "k ";
+                    // A bitrate that was reduced stays, a plain number is passed unreduced, and
+                    // anything else is left to ffmpeg.
+                    double number;
+                    if (!vidBit.StartsWith(" -b:v "))
+                        vidBit = double.TryParse(vidBit, out number) ? " -b:v " + vidBit + "k " : " ";
+                    audioBit = double.TryParse(audioBit, out number) ? " -b:a " + audioBit + "k " : " ";
                 }
                 // Must be set before the worker starts, because the completion handler checks this
                 // path for the result.
@@ -524,8 +528,8 @@ namespace VideoCompressor
         /// </summary>
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Success is judged by a non-empty output file as well as by the exit code. An exit
-            // code of -1 is only logged, with no message.
+            // Success needs exit code 0 and a non-empty output file. An exit code of -1, which a
+            // killed (cancelled) ffmpeg gives, is only logged, with no message.
             FileInfo fInfo = new FileInfo(_pathToPlay);
 
             activVideoPanel.ProgressView.Visibility = Visibility.Hidden;
@@ -535,7 +539,7 @@ namespace VideoCompressor
             // If no IsWindowOpen, is not to force the complaint popup if the  EndCompressionWindow is already open
             if (_exitCode != -1)
             {
-                if (fInfo.Exists && fInfo.Length != 0)
+                if (_exitCode == 0 && fInfo.Exists && fInfo.Length != 0)
                 {
                     // ShowDialog blocks until the window closes.
                     if (!IsWindowOpen("EndCompressionWindow"))
@@ -544,7 +548,7 @@ namespace VideoCompressor
                         endCompWin.ShowDialog();
                     }
                 }
-                else if (!fInfo.Exists || fInfo.Length == 0)
+                else
                 {
                     MessageBox.Show(Language.Instance.CompressionUnsuccessfull,
                     Language.Instance.CompressionUnsuccessfullHint);
@@ -674,15 +678,16 @@ namespace VideoCompressor
         /// </summary>
         private void worker_RunWorkerCompletedToPlay(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (_exitCode != -1)
+            activVideoPanel.Loader.Visibility = Visibility.Hidden;
+            activVideoPanel.CompressionSlider.IsEnabled = true;
+            C.IsCompressing = false;
+
+            // ffmpeg ends a failed conversion with a nonzero exit code; a worker error means it
+            // did not run at all.
+            if (e.Error == null && _exitCode == 0)
             {
                 try
                 {
-                    
-                    activVideoPanel.Loader.Visibility = Visibility.Hidden;
-                    activVideoPanel.CompressionSlider.IsEnabled = true;
-                    C.IsCompressing = false;
-
                     if (File.Exists(_pathToPlay)&& new FileInfo(_pathToPlay).Length != 0)
                     {
                         VideoPlayerViewModel vpv = new VideoPlayerViewModel(_pathToPlay);
@@ -697,8 +702,9 @@ namespace VideoCompressor
                     AbSettings.G.log(_pathToPlay + " could not be played!" + fle);
                 }
             }
-            else if (_exitCode == -1)
+            else
             {
+                AbSettings.G.log(_pathToPlay + " could not be converted! ffmpeg exitcode is: " + _exitCode + " " + e.Error);
                 MessageBox.Show(Language.Instance.ConversionFailed, Language.Instance.ConversionFailedHint);
             }
         }

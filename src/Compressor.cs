@@ -267,8 +267,10 @@ namespace VideoCompressor
                 }
                 catch
                 {
-                    formatType = " -b:v " + QuoteArgument(vBitRate + "k") + " ";
-                    resolution = " -b:a " + QuoteArgument(aBitRate + "k") + " ";
+                    // A plain number is passed unreduced; anything else is left to ffmpeg.
+                    double number;
+                    formatType = double.TryParse(vBitRate, out number) ? " -b:v " + QuoteArgument(vBitRate + "k") + " " : " ";
+                    resolution = double.TryParse(aBitRate, out number) ? " -b:a " + QuoteArgument(aBitRate + "k") + " " : " ";
                 }
                 // Stored so the completion handler can check and open the same file.
                 string destinationPath = SetTargetPath(originFilepath, compressionDegree);
@@ -425,15 +427,15 @@ namespace VideoCompressor
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             #region Report Completion
-            // Runs on the UI thread. Apart from an exit code of -1, success is judged only by the
-            // output file existing with a non-zero length.
+            // Runs on the UI thread. Success needs exit code 0 and an output file with a non-zero
+            // length. An exit code of -1, which a killed (cancelled) ffmpeg gives, is only logged.
             FileInfo targetFileInfos = new FileInfo(_pathToPlay);
             activVideoPanel.ProgressView.Visibility = Visibility.Hidden;
             activVideoPanel.CompressionSlider.IsEnabled = true;
             C.IsCompressing = false;
             if (_exitCode != -1)
             {
-                if (targetFileInfos.Exists && targetFileInfos.Length != 0)
+                if (_exitCode == 0 && targetFileInfos.Exists && targetFileInfos.Length != 0)
                 {
                     // Shows the result dialog modally, and only when no EndCompressionWindow is
                     // already open.
@@ -443,7 +445,7 @@ namespace VideoCompressor
                         w.ShowDialog();
                     }
                 }
-                else if (!targetFileInfos.Exists || targetFileInfos.Length == 0)
+                else
                 {
                     MessageBox.Show(Language.Instance.CompressionUnsuccessfull, Language.Instance.CompressionUnsuccessfullHint);
                     AbSettings.G.log("Error output for the file: " + _pathToPlay + " is: " + string.Join(Environment.NewLine, ErrorOutput));
@@ -565,13 +567,15 @@ namespace VideoCompressor
         /// <param name="e"></param>
         private void worker_RunWorkerCompletedToPlay(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (_exitCode != -1)
+            activVideoPanel.Loader.Visibility = Visibility.Hidden;
+            activVideoPanel.CompressionSlider.IsEnabled = true;
+            C.IsCompressing = false;
+            // ffmpeg ends a failed conversion with a nonzero exit code; a worker error means it
+            // did not run at all.
+            if (e.Error == null && _exitCode == 0)
             {
                 try
                 {
-                    activVideoPanel.Loader.Visibility = Visibility.Hidden;
-                    activVideoPanel.CompressionSlider.IsEnabled = true;
-                    C.IsCompressing = false;
                     // The player opens only for an existing, non-empty file.
                     if (File.Exists(_pathToPlay) && new FileInfo(_pathToPlay).Length != 0)
                     {
@@ -590,8 +594,9 @@ namespace VideoCompressor
                     AbSettings.G.log(_pathToPlay + " could not be played!" + ex);
                 }
             }
-            else if (_exitCode == -1)
+            else
             {
+                AbSettings.G.log(_pathToPlay + " could not be converted! ffmpeg exitcode is: " + _exitCode + " " + e.Error);
                 MessageBox.Show(Language.Instance.ConversionFailed, Language.Instance.ConversionFailedHint);
             }
         }
@@ -653,9 +658,10 @@ namespace VideoCompressor
                     }
                     catch (FormatException fo)
                     {
-                        hours = Convert.ToInt32(durations[0]);
-                        minutes = Convert.ToInt32(durations[1]);
-                        seconds = Convert.ToInt32(durations[2]);
+                        // A part that is no number counts as 0.
+                        int.TryParse(durations[0], out hours);
+                        int.TryParse(durations[1], out minutes);
+                        int.TryParse(durations[2], out seconds);
                         AbSettings.G.log("Those strings caused the exception: " + durations[0] + durations[1] + durations[2] + "exception string: " + fo);
                     }
                     totalSeconds = seconds + (minutes * 60) + (hours * 3600);
@@ -684,7 +690,7 @@ namespace VideoCompressor
             var currExtension = Path.GetExtension(originFilepath);
             // Example: clip.mp4 at degree 50 becomes clip_50.mp4 in ProgramDefaultDirectory\clip.
             // The source extension, and so its container, is kept.
-            outputFileName = string.Format($"{currFilename}{"_"}{compressionDegree ?? ""}");
+            outputFileName = $"{currFilename}{"_"}{compressionDegree ?? ""}";
             if (!Directory.Exists(C.ProgramDefaultDirectory + "\\" + currFilename))
                 Directory.CreateDirectory(C.ProgramDefaultDirectory + "\\" + currFilename);
 
@@ -699,7 +705,7 @@ namespace VideoCompressor
                     // triggers the suffix. Each match appends another "_dup", for example
                     // clip_50_dup.
                     if (Path.GetFileNameWithoutExtension(item).Equals(outputFileName))
-                        outputFileName = string.Format($"{outputFileName}{"_dup"}");
+                        outputFileName = $"{outputFileName}{"_dup"}";
                 }
                 targetPath = C.ProgramDefaultDirectory + "\\" + currFilename + "\\" + outputFileName + currExtension;
             }
