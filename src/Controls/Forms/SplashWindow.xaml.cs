@@ -36,7 +36,8 @@ namespace VideoCompressor.Controls.Forms
             {
                 return;
             }
-            WindowLoading.Close();
+            // The splash belongs to its own thread, so that thread closes it.
+            WindowLoading.Dispatcher.Invoke(WindowLoading.Close);
             WindowLoading = null;
         }
 
@@ -59,8 +60,13 @@ namespace VideoCompressor.Controls.Forms
                 Dispatcher.Run();
             }));
 
-            // This shows the splash window on the calling thread.
-            ShowForm();
+            // WPF windows need a single-threaded apartment. The caller waits until the splash
+            // exists, so that CloseForm finds it.
+            mThread.SetApartmentState(ApartmentState.STA);
+            mThread.IsBackground = true;
+            mThread.Start();
+            while (WindowLoading == null && mThread.IsAlive)
+                Thread.Sleep(10);
         }
     }
 }
