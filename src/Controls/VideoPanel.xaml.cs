@@ -62,7 +62,7 @@ namespace VideoCompressor.Controls
                     OutputSize.Text = "";
                     OutputSize.Text = compressor.EstimateOutputSize();
 
-                    if (slider.Value > 50.0 && e.OldValue < 75.0)
+                    if (slider.Value > 50.0 && e.OldValue <= 50.0)
                     {
                         MessageBox.Show(VideoCompressor.Utils.Language.Instance.CompressionTooHigh, VideoCompressor.Utils.Language.Instance.CompressionTooHighHint);
                     }

@@ -62,8 +62,8 @@ namespace VideoCompressor.ViewModel
             try
             {
                 // The enabled flags encode the player state. While playing, Play is off and the
-                // rest are on. CanPause, CanBack, CanForward and CanStop all depend on PlayBtn
-                // being disabled.
+                // rest are on. CanPause, CanBack and CanForward depend on PlayBtn being disabled;
+                // Stop follows its own enabled flag, so it stays usable after a pause.
                 VideoPlayer.PauseBtn.IsEnabled = true;
                 VideoPlayer.PlayBtn.IsEnabled = false;
                 VideoPlayer.ForwardBtn.IsEnabled = true;
@@ -186,13 +186,14 @@ namespace VideoCompressor.ViewModel
 
         private bool CanStop(object param)
         {
-            return ! VideoPlayer.PlayBtn.IsEnabled && ! String.IsNullOrEmpty(Path);
+            return ! String.IsNullOrEmpty(Path);
         }
 
         public void StopVideo(object o)
         {
             VideoPlayer.VideoElement.Stop();
-            // After a stop only Play stays enabled, so the other commands' CanExecute turns false.
+            // After a stop only Play stays enabled: the other commands' CanExecute turns false,
+            // and Stop is switched off by its flag.
             VideoPlayer.PauseBtn.IsEnabled = false;
             VideoPlayer.PlayBtn.IsEnabled = true;
             VideoPlayer.ForwardBtn.IsEnabled = false;

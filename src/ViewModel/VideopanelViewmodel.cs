@@ -221,7 +221,9 @@ namespace VideoCompressor.ViewModel
                             // file has been written before it is loaded below.
                             process.WaitForExit();
                             popup.Close();
-                            if (process.ExitCode != -1)
+                            // ffmpeg fails with a nonzero exit code, and writes nothing for a clip
+                            // shorter than 5 seconds.
+                            if (process.ExitCode == 0 && File.Exists(ThumbnailPath))
                             {
                                 _thumbnail = new BitmapImage(new Uri(ThumbnailPath));
                             }
@@ -232,6 +234,7 @@ namespace VideoCompressor.ViewModel
                                 _thumbnail = new BitmapImage(new Uri(@"/VideoCompressor;component/Images/Icons/no-thumbnail.png", UriKind.Relative));
                                 
                             }
+                            process.Close();
                         }
                     }
                     catch (FileNotFoundException e)
@@ -303,8 +306,8 @@ namespace VideoCompressor.ViewModel
             {
                 VideoPlayerViewModel videoPlayerVM = new VideoPlayerViewModel(FilePath);
                 VideoPlayer player = new VideoPlayer() {DataContext = videoPlayerVM};
-                player.ShowDialog();
-                player.Play.IsEnabled = true;
+                player.Show();
+                player.Play.IsEnabled = false;
                 player.Player.Play();
             }
             else if (String.IsNullOrEmpty(ExistingPath(FileName)) || (!extension.Equals(".avi") || !extension.Equals(".mp4")))
@@ -501,7 +504,15 @@ namespace VideoCompressor.ViewModel
             // not through a panel instance.
             if (Compressor.Bgw.IsBusy)
             {
-                Compressor.Ffmpeg.Kill();
+                // ffmpeg may have ended while the worker is still finishing.
+                try
+                {
+                    Compressor.Ffmpeg.Kill();
+                }
+                catch (InvalidOperationException e)
+                {
+                    G.log("could not close ffmpeg process " + e);
+                }
                 GC.Collect();
                 if (IsVisible(VideoPanel.ProgressViewBar))
                 {
@@ -593,6 +604,7 @@ namespace VideoCompressor.ViewModel
                         // ReadToEnd returns once ffmpeg closes the stream on exit, so the whole
                         // report is read without a separate wait.
                         string metadata = streamReader.ReadToEnd();
+                        process.Close();
                         //Add basic metadata
                         metaData["FileName"] = FileName;
                         metaData["FilePath"] = FilePath;
