@@ -63,13 +63,11 @@ namespace VideoCompressor.Controls
             if (VideoPanelCont.Children.Count == 2)
             {
                 string[] droppedVideos = (string[])e.Data.GetData(DataFormats.FileDrop, false);
-                // LocalPath turns the file URI back into a path; the list gets the bare file name
-                // plus the full path.
-                Uri uriFile = new Uri(droppedVideos[0]);
+                // A file drop holds plain paths; the list gets the bare file name plus the full
+                // path.
+                string file = Path.GetFileName(droppedVideos[0]);
 
-                string file = Path.GetFileName(uriFile.LocalPath);
-
-                MainHandler.AddVideo(file, uriFile.LocalPath);
+                MainHandler.AddVideo(file, droppedVideos[0]);
             }
         }
 

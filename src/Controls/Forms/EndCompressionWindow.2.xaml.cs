@@ -116,7 +116,8 @@ namespace VideoCompressor.Controls.Forms
             FileInfo compressFile = new FileInfo(PathToPlay);
 
             double fileSizeOri = Math.Round(ConvertBytesToMegabytes(originFile.Length), 2);
-            double fileSizeCom = Math.Round(ConvertBytesToMegabytes(compressFile.Length), 2);
+            // The output may be gone by now; OnShowFile_Click then says so.
+            double fileSizeCom = compressFile.Exists ? Math.Round(ConvertBytesToMegabytes(compressFile.Length), 2) : 0;
 
             CompressedSize.Text = string.Format("{0} {1}", fileSizeCom, "MB");
 

@@ -101,9 +101,10 @@ namespace VideoCompressor.Controls.Forms
             var fi1 = new FileInfo(PathToPlay);
 
             // Two decimals, e.g. 1,572,864 bytes shows as 1.5. FileInfo.Length throws
-            // FileNotFoundException if the file does not exist.
+            // FileNotFoundException if the file does not exist, so a compressed file that is gone
+            // by now shows 0; OnShowFile_Click then says so.
             var sizeBefore = Math.Round(ConvertBytesToMegabytes(fi.Length), 2);
-            var sizeAfter = Math.Round(ConvertBytesToMegabytes(fi1.Length), 2);
+            var sizeAfter = fi1.Exists ? Math.Round(ConvertBytesToMegabytes(fi1.Length), 2) : 0;
 
             CompressedSize.Text = string.Format("{0} {1}", sizeAfter, "MB");
         }
