@@ -83,9 +83,7 @@ namespace VideoCompressor
         public string EstimateOutputSize()
         {
             string outputSize = null;
-            #pragma warning disable 219
             double valueCompressionDegree;
-            #pragma warning restore 219
             // The double must print as a whole number. Only 0, 25, 50, 75 and 100 produce a
             // result; any other whole value returns null, and a fractional one such as 12.5 makes
             // int.Parse throw.
@@ -152,8 +150,8 @@ namespace VideoCompressor
                 string vFrameRate = null;
                 string sampleRate = null;
                 string fixMode;
-                string resolution;
-                string formatType;
+                string audioBitrateOption;
+                string videoBitrateOption;
                 originFilepath = currVm.FilePath;
                 //Collecting the values to compose them as the command line command
                 #region chkup for videocodec
@@ -214,7 +212,7 @@ namespace VideoCompressor
                 }
 
                 #endregion
-                #region chkup for framerate and withstraton    
+                #region chkup for framerate and samplerate
                 if (!string.IsNullOrWhiteSpace(videoMetadata["FrameRate"]) &&
                     !string.IsNullOrEmpty(videoMetadata["FrameRate"]))
                 {
@@ -248,29 +246,28 @@ namespace VideoCompressor
                     // entirely rather than reducing it.
                     if (!string.IsNullOrWhiteSpace(vBitRate) && !string.IsNullOrEmpty(vBitRate))
                     {
-                        // formatType carries the video bitrate flag and resolution the audio
-                        // bitrate flag, in kbit/s.
-                        formatType = " -b:v " + ReduceParameter(compressionDegree, vBitRate) + "k ";
+                        // Both bitrate flags are in kbit/s.
+                        videoBitrateOption = " -b:v " + ReduceParameter(compressionDegree, vBitRate) + "k ";
                     }
                     else
                     {
-                        formatType = " ";
+                        videoBitrateOption = " ";
                     }
                     if (!string.IsNullOrWhiteSpace(aBitRate) && !string.IsNullOrEmpty(aBitRate))
                     {
-                        resolution = " -b:a " + ReduceParameter(compressionDegree, aBitRate) + "k ";
+                        audioBitrateOption = " -b:a " + ReduceParameter(compressionDegree, aBitRate) + "k ";
                     }
                     else
                     {
-                        resolution = " ";
+                        audioBitrateOption = " ";
                     }
                 }
                 catch
                 {
                     // A plain number is passed unreduced; anything else is left to ffmpeg.
                     double number;
-                    formatType = double.TryParse(vBitRate, out number) ? " -b:v " + QuoteArgument(vBitRate + "k") + " " : " ";
-                    resolution = double.TryParse(aBitRate, out number) ? " -b:a " + QuoteArgument(aBitRate + "k") + " " : " ";
+                    videoBitrateOption = double.TryParse(vBitRate, out number) ? " -b:v " + QuoteArgument(vBitRate + "k") + " " : " ";
+                    audioBitrateOption = double.TryParse(aBitRate, out number) ? " -b:a " + QuoteArgument(aBitRate + "k") + " " : " ";
                 }
                 // Stored so the completion handler can check and open the same file.
                 string destinationPath = SetTargetPath(originFilepath, compressionDegree);
@@ -280,7 +277,7 @@ namespace VideoCompressor
                 // which keep the concatenated tokens apart.
                 string commandLineArguments = " -i \"" + originFilepath + "\"" + fixMode + videoCodec +
                                               audioCodec + sizeOfVideo +
-                                              vFrameRate + sampleRate + formatType + resolution +
+                                              vFrameRate + sampleRate + videoBitrateOption + audioBitrateOption +
                                               "\"" + destinationPath + "\"";
                 //Background worker will check for Progress        
                 Bgw = new BackgroundWorker
@@ -629,8 +626,7 @@ namespace VideoCompressor
         public string GetVideoName(string fullName)
         {
             // The same name is used for the per-video folder and for the output file name.
-            string result = Path.GetFileNameWithoutExtension(fullName);
-            return result;
+            return Path.GetFileNameWithoutExtension(fullName);
         }
         /// <summary>
         /// This method parses the read duration according to a timerpattern into an int value.
@@ -690,7 +686,7 @@ namespace VideoCompressor
             var currExtension = Path.GetExtension(originFilepath);
             // Example: clip.mp4 at degree 50 becomes clip_50.mp4 in ProgramDefaultDirectory\clip.
             // The source extension, and so its container, is kept.
-            outputFileName = $"{currFilename}{"_"}{compressionDegree ?? ""}";
+            outputFileName = $"{currFilename}_{compressionDegree}";
             if (!Directory.Exists(C.ProgramDefaultDirectory + "\\" + currFilename))
                 Directory.CreateDirectory(C.ProgramDefaultDirectory + "\\" + currFilename);
 
@@ -705,7 +701,7 @@ namespace VideoCompressor
                     // triggers the suffix. Each match appends another "_dup", for example
                     // clip_50_dup.
                     if (Path.GetFileNameWithoutExtension(item).Equals(outputFileName))
-                        outputFileName = $"{outputFileName}{"_dup"}";
+                        outputFileName = $"{outputFileName}_dup";
                 }
                 targetPath = C.ProgramDefaultDirectory + "\\" + currFilename + "\\" + outputFileName + currExtension;
             }
@@ -753,7 +749,6 @@ namespace VideoCompressor
         /// </summary>
         private string ReduceParameter(string compressionDegree, string originValue)
         {
-            string resultingValue = null;
             double sizeInKb = Convert.ToDouble(originValue);
             double sizeInDegree = Convert.ToDouble(compressionDegree) / 100;
             // Without this cap, degree 100 would give exactly 0 and the original bitrate would be
@@ -761,8 +756,7 @@ namespace VideoCompressor
             if (sizeInDegree == 1)
                 sizeInDegree = 0.9;
             double calcedValue = sizeInKb - (sizeInKb * sizeInDegree);
-            resultingValue = calcedValue > 0 ? calcedValue.ToString(CultureInfo.InvariantCulture) : originValue.ToString(CultureInfo.InvariantCulture);
-            return resultingValue;
+            return calcedValue > 0 ? calcedValue.ToString(CultureInfo.InvariantCulture) : originValue;
         }
         #endregion
     }
