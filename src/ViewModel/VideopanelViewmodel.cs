@@ -208,8 +208,8 @@ namespace VideoCompressor.ViewModel
                             // With the default shell execution, WorkingDirectory is where
                             // ffmpeg.exe is looked up, so the executable has to sit next to the
                             // application assembly.
-                            string currentExectuableDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                            process.StartInfo.WorkingDirectory = currentExectuableDirectory;
+                            string currentExecutableDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                            process.StartInfo.WorkingDirectory = currentExecutableDirectory;
                             process.StartInfo.FileName = "ffmpeg.exe";
                             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                             process.Start();
@@ -421,8 +421,7 @@ namespace VideoCompressor.ViewModel
         private bool CanRemovePanel (object o)
         {
             VideoPanel panel = o as VideoPanel;
-            bool canRemove = panel != null;
-            return canRemove;
+            return panel != null;
         }
 
         private ICommand _checkVideoPanelCommand;
@@ -444,8 +443,7 @@ namespace VideoCompressor.ViewModel
             VideoPanel panel = o as VideoPanel;
             // Enabled when no panel is passed, or when the panel's progress view is not visible.
             // This means a panel cannot be selected while its progress is showing.
-            bool canCheck = panel == null || panel.ProgressView.Visibility != Visibility.Visible;
-            return canCheck;
+            return panel == null || panel.ProgressView.Visibility != Visibility.Visible;
         }
         /// <summary>
         /// Highlight the selected panel and gray out the other panels
@@ -476,17 +474,17 @@ namespace VideoCompressor.ViewModel
             C.ActivVideoPanel = panel;
         }
 
-        private ICommand _cancenCompressionCommand;
+        private ICommand _cancelCompressionCommand;
         public ICommand CancelCompressionCommand
         {
             get
             {
-                if (_cancenCompressionCommand == null)
+                if (_cancelCompressionCommand == null)
                 {
-                    _cancenCompressionCommand = new RelayCommand(param => this.CancelCompression(param), 
+                    _cancelCompressionCommand = new RelayCommand(param => this.CancelCompression(param), 
                         param => CanCancel(param));
                 }
-                return _cancenCompressionCommand;
+                return _cancelCompressionCommand;
             }
         }
 
@@ -594,8 +592,8 @@ namespace VideoCompressor.ViewModel
                         process.StartInfo.ErrorDialog = false;
                         process.StartInfo.RedirectStandardError = true;
                         process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-                        string currentExectuableDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                        process.StartInfo.WorkingDirectory = currentExectuableDirectory;
+                        string currentExecutableDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                        process.StartInfo.WorkingDirectory = currentExecutableDirectory;
                         process.StartInfo.FileName = "ffmpeg.exe";
                         process.StartInfo.Arguments = string.Format("-i \"{0}\"", path);
                         process.Start();
@@ -637,11 +635,11 @@ namespace VideoCompressor.ViewModel
                                 // and keeps the text before the first 'k'. If fewer than 17
                                 // characters remain, Substring throws, and the outer catch ends
                                 // parsing with the later keys unset.
-                                string kbpms =
+                                string bitrateText =
                                     metadata.Substring(startIndex1 + "bitrate: ".Length, "00000000000000000".Length);
-                                if (kbpms.Contains("kb/s"))
+                                if (bitrateText.Contains("kb/s"))
                                 {
-                                    videoBitrate = TrimString(kbpms.Split('k')[0]);
+                                    videoBitrate = TrimString(bitrateText.Split('k')[0]);
                                 } else
                                 {
                                     videoBitrate = " ";
@@ -695,13 +693,13 @@ namespace VideoCompressor.ViewModel
                                     }
                                 }
 
-                                string[] Details =
+                                string[] details =
                                     metadata.Substring(metadata.IndexOf("Video: ", StringComparison.Ordinal))
                                         .Split(',');
                                 // The frame rate is the untrimmed text before 'f' in the first
                                 // field containing "fps", otherwise before 't' in the first field
                                 // containing "tbr". For example, " 25 fps" gives " 25 ".
-                                foreach (string detail in Details)
+                                foreach (string detail in details)
                                 {
                                     if (detail.Contains("fps"))
                                     {
@@ -827,9 +825,9 @@ namespace VideoCompressor.ViewModel
         {
             // Strips the listed punctuation and spaces from both ends only, so "-(aac)," becomes
             // "aac" and " 44100 " becomes "44100".
-            string trimedString = inputStr.TrimEnd(new[] { ' ', ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
-            trimedString = trimedString.TrimStart(new[] { ' ', ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
-            return trimedString;
+            string trimmedString = inputStr.TrimEnd(new[] { ' ', ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
+            trimmedString = trimmedString.TrimStart(new[] { ' ', ',', '[', ']', '(', ')', '{', '}', '&', '$', '/', ';', '!', '*', '+', '-', '_' });
+            return trimmedString;
         }
 
         /// <summary>
@@ -838,19 +836,17 @@ namespace VideoCompressor.ViewModel
         /// </summary>
         private string CorrectSize (string width, string height)
         {
-            string correctdSize = null;
-            int convertedWidht = Convert.ToInt32(width);
+            int convertedWidth = Convert.ToInt32(width);
             int convertedHeight = Convert.ToInt32(height);
-            if (convertedWidht % 4 != 0)
+            if (convertedWidth % 4 != 0)
             {
-                convertedWidht = (int) Math.Ceiling((double) convertedWidht / 4) * 4;
+                convertedWidth = (int) Math.Ceiling((double) convertedWidth / 4) * 4;
             }
             if (convertedHeight % 4 != 0)
             {
                 convertedHeight = (int) Math.Ceiling((double) convertedHeight / 4) * 4;
             }
-            correctdSize = string.Format("{0}{1}{2}", convertedWidht, "x", convertedHeight);
-            return correctdSize;
+            return string.Format("{0}{1}{2}", convertedWidth, "x", convertedHeight);
         }
 
         #region Defining custom Resolutions
@@ -858,8 +854,7 @@ namespace VideoCompressor.ViewModel
         private List<string> GetTargetResolutions()
         {
             // A new list on each call. "Original" comes first and the order is kept as written.
-            List<string> targetResolutions = new List<string>() {"Original", "1024x768", "1600x900", "1920x1080", "2560x1600", "1280x800", "640x940", "1230x720", "800x480", "720x576", "320x240" };
-            return targetResolutions;
+            return new List<string>() {"Original", "1024x768", "1600x900", "1920x1080", "2560x1600", "1280x800", "640x940", "1230x720", "800x480", "720x576", "320x240" };
         }
 
         #endregion //Defining custom Resolutions
