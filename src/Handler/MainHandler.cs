@@ -61,9 +61,9 @@ namespace VideoCompressor.Handler
             {
                 C.AddedVideos.Add(filename);
 
-                string RenamedFileName = _programDir + '\\' + RenameFileToJpg(filename);
+                string thumbnailPath = _programDir + '\\' + ToJpgFileName(filename);
 
-                var vm = new VideopanelViewmodel(filename, filepath, RenamedFileName);
+                var vm = new VideopanelViewmodel(filename, filepath, thumbnailPath);
 
                 var videoPanelToAdd = new VideoPanel() { DataContext = vm };
                 C.AddedVideoViews.Add(videoPanelToAdd);
@@ -102,13 +102,11 @@ namespace VideoCompressor.Handler
             return exists;
         }
 
-        static string RenameFileToJpg(string videoName)
+        static string ToJpgFileName(string videoName)
         {
             string withoutextension = Path.GetFileNameWithoutExtension(videoName);
 
-            string change = withoutextension + ".jpg";
-
-            return change;
+            return withoutextension + ".jpg";
         }
 
         static bool IsVideoPath(string shortPath)

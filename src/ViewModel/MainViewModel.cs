@@ -77,9 +77,7 @@ namespace VideoCompressor.ViewModel
        {
            // Compressing needs at least one panel in MainView.VideoPanelCont and no run in
            // progress, so a second run cannot start while C.IsCompressing is set.
-           bool canCompress = MainView.VideoPanelCont.Children.Count >= 1 && !C.IsCompressing;
-
-           return canCompress;
+           return MainView.VideoPanelCont.Children.Count >= 1 && !C.IsCompressing;
        }
 
        public void CompressVideo (object o)

@@ -66,15 +66,15 @@ namespace VideoCompressor.Controls.Forms
 
         private void OnShowFile_Click(object sender, RoutedEventArgs e)
         {
-            var fi1 = new FileInfo(PathToPlay);
+            var compressedFile = new FileInfo(PathToPlay);
 
             // A missing file and a zero-length file are both treated as not found, and the window
             // stays open.
-            if (fi1.Exists && fi1.Length != 0)
+            if (compressedFile.Exists && compressedFile.Length != 0)
             {
                 // Quotes are removed from the path so it cannot end the quoted argument early.
                 // Explorer's /select opens the folder with the file highlighted.
-                Process.Start("explorer.exe", "/select,\"" + fi1.FullName.Replace("\"", string.Empty) + "\"");
+                Process.Start("explorer.exe", "/select,\"" + compressedFile.FullName.Replace("\"", string.Empty) + "\"");
                 Handle.Close();
             }
             else
@@ -97,14 +97,14 @@ namespace VideoCompressor.Controls.Forms
             }
 
             string path = ViewModel.VideoMetadata["FilePath"];
-            var fi = new FileInfo(path);
-            var fi1 = new FileInfo(PathToPlay);
+            var originalFile = new FileInfo(path);
+            var compressedFile = new FileInfo(PathToPlay);
 
             // Two decimals, e.g. 1,572,864 bytes shows as 1.5. FileInfo.Length throws
             // FileNotFoundException if the file does not exist, so a compressed file that is gone
             // by now shows 0; OnShowFile_Click then says so.
-            var sizeBefore = Math.Round(ConvertBytesToMegabytes(fi.Length), 2);
-            var sizeAfter = fi1.Exists ? Math.Round(ConvertBytesToMegabytes(fi1.Length), 2) : 0;
+            var sizeBefore = Math.Round(ConvertBytesToMegabytes(originalFile.Length), 2);
+            var sizeAfter = compressedFile.Exists ? Math.Round(ConvertBytesToMegabytes(compressedFile.Length), 2) : 0;
 
             CompressedSize.Text = string.Format("{0} {1}", sizeAfter, "MB");
         }
@@ -118,15 +118,15 @@ namespace VideoCompressor.Controls.Forms
 
             if (length <= 6)
             {
-                num = ((float)bytes / 1024f / 1024f);
+                num = bytes / 1024f / 1024f;
             }
             else if (length > 6 && length <= 9)
             {
-                num = ((float)bytes / 1024f / 1024f); ;
+                num = bytes / 1024f / 1024f;
             }
             else if (length > 9 && length <= 12)
             {
-                num = ((float)bytes / 1024f / 1024f);
+                num = bytes / 1024f / 1024f;
             }
             return num;
         }

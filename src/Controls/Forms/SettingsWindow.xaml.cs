@@ -174,17 +174,17 @@ namespace VideoCompressor.Controls.Forms
 
         private void SetOutputFolder(object sender, RoutedEventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog director = new System.Windows.Forms.FolderBrowserDialog();
-            System.Windows.Forms.DialogResult result = director.ShowDialog();
+            System.Windows.Forms.FolderBrowserDialog folderDialog = new System.Windows.Forms.FolderBrowserDialog();
+            System.Windows.Forms.DialogResult result = folderDialog.ShowDialog();
             if (result == System.Windows.Forms.DialogResult.OK)
             {
                 try
                 {
                     // The setting is stored first; if storing throws, the in-memory value and the
                     // text box keep their old values.
-                    AbSettings.G.Sk.SetEntry("ProgramDefaultDirectory", director.SelectedPath);
-                    C.ProgramDefaultDirectory = director.SelectedPath;
-                    DefaultDirInput.Text = director.SelectedPath;
+                    AbSettings.G.Sk.SetEntry("ProgramDefaultDirectory", folderDialog.SelectedPath);
+                    C.ProgramDefaultDirectory = folderDialog.SelectedPath;
+                    DefaultDirInput.Text = folderDialog.SelectedPath;
                 }
                 catch (Exception exception)
                 {

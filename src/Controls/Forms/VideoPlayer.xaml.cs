@@ -109,16 +109,16 @@ namespace VideoCompressor.Controls.Forms
             if (isYes == MessageBoxResult.Yes)
             {
                 FileInfo fileInfo = new FileInfo(Player.Source.LocalPath);
-                string NameWithExtension = fileInfo.Name;
-                string Path = fileInfo.FullName;
+                string nameWithExtension = fileInfo.Name;
+                string path = fileInfo.FullName;
                 try
                 {
-                    ConvertToAviAndPlay(Path, NameWithExtension);
+                    ConvertToAviAndPlay(path, nameWithExtension);
                     Close();
                 }
                 catch (Exception)
                 {
-                    G.log(Path + " with extension: " + fileInfo.Extension + " could not be played!");
+                    G.log(path + " with extension: " + fileInfo.Extension + " could not be played!");
                 }
             }
             else
